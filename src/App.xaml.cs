@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace MideRia
+{
+    public partial class App : Application
+    {
+    }
+}
