@@ -273,6 +273,10 @@ namespace MideRia
                     groupBox1.Visibility = Visibility.Visible;
                     AktIndex = 0;
                     ActualQuestion = questions[AktIndex];
+                    if (ActualQuestion.Answares.Count == 4)
+                        radioButton4.Visibility = Visibility.Visible;
+                    else
+                        radioButton4.Visibility = Visibility.Hidden;
                     
                     btn_Load.Visibility = Visibility.Hidden;
                     tblWelcome.Visibility = Visibility.Hidden;
