@@ -92,8 +92,8 @@ namespace MideRia
                 {
                     // The brush is red unless the marked letter equals the correct one, so an
                     // unanswered question (null) is red too.
-                    SolidColorBrush green_brush = new SolidColorBrush(Colors.Red);
-                    if (ActualQuestion.CorrectAnsware == ActualQuestion.MarkedAnsware) green_brush = new SolidColorBrush(Colors.Green);
+                    SolidColorBrush result_brush = new SolidColorBrush(Colors.Red);
+                    if (ActualQuestion.CorrectAnsware == ActualQuestion.MarkedAnsware) result_brush = new SolidColorBrush(Colors.Green);
                     
                     // Reset all four to white first. Otherwise the colour from the previous
                     // question would stay on a different button.
@@ -107,16 +107,16 @@ namespace MideRia
                     switch (ActualQuestion.CorrectAnsware)
                     {
                         case "a":
-                            radioButton1.Foreground= green_brush;
+                            radioButton1.Foreground= result_brush;
                             break;
                         case "b":
-                            radioButton2.Foreground = green_brush;
+                            radioButton2.Foreground = result_brush;
                             break;
                         case "c":
-                            radioButton3.Foreground = green_brush;
+                            radioButton3.Foreground = result_brush;
                             break;
                         case "d":
-                            radioButton4.Foreground = green_brush;
+                            radioButton4.Foreground = result_brush;
                             break;
                         default:
                             break;
@@ -174,8 +174,8 @@ namespace MideRia
                 }
                 if (review)
                 {
-                    SolidColorBrush green_brush = new SolidColorBrush(Colors.Red);
-                    if (ActualQuestion.CorrectAnsware == ActualQuestion.MarkedAnsware) green_brush = new SolidColorBrush(Colors.Green);
+                    SolidColorBrush result_brush = new SolidColorBrush(Colors.Red);
+                    if (ActualQuestion.CorrectAnsware == ActualQuestion.MarkedAnsware) result_brush = new SolidColorBrush(Colors.Green);
 
                     radioButton1.Foreground = new SolidColorBrush(Colors.White);
                     radioButton2.Foreground = new SolidColorBrush(Colors.White);
@@ -185,16 +185,16 @@ namespace MideRia
                     switch (ActualQuestion.CorrectAnsware)
                     {
                         case "a":
-                            radioButton1.Foreground = green_brush;
+                            radioButton1.Foreground = result_brush;
                             break;
                         case "b":
-                            radioButton2.Foreground = green_brush;
+                            radioButton2.Foreground = result_brush;
                             break;
                         case "c":
-                            radioButton3.Foreground = green_brush;
+                            radioButton3.Foreground = result_brush;
                             break;
                         case "d":
-                            radioButton4.Foreground = green_brush;
+                            radioButton4.Foreground = result_brush;
                             break;
                         default:
                             break;
