@@ -242,7 +242,7 @@ namespace MideRia
                 // The relative path is resolved against the process's current directory.
                 TextReader reader = new StreamReader("questions.xml");
 
-                XmlSerializer xMLSerializer = new XmlSerializer(typeof(List<Question>));
+                XmlSerializer xmlSerializer = new XmlSerializer(typeof(List<Question>));
                 XmlTextReader xmlReader = new XmlTextReader(reader);
                 // Clearing the resolver stops the reader from fetching any external DTD or entity
                 // that questions.xml refers to.
@@ -250,7 +250,7 @@ namespace MideRia
 
                 try
                 {
-                    questions = xMLSerializer.Deserialize(xmlReader) as List<Question>;
+                    questions = xmlSerializer.Deserialize(xmlReader) as List<Question>;
                     // The bindings below are attached to a blank question first. Assigning
                     // questions[0] later raises PropertyChanged, so every bound control refreshes.
                     ActualQuestion = new Question();
